@@ -1,0 +1,63 @@
+using Unity.VisualScripting;
+using UnityEngine;
+
+public class FL : MonoBehaviour
+{
+
+    public float backgroundSize;
+    private float View = 10;
+
+    private Transform cameraTrans;
+    private Transform[] Lyers;
+    private int Left;
+    private int Right;
+    // Start is called before the first frame update
+    void Start()
+    {
+        cameraTrans = Camera.main.transform;
+        Lyers = new Transform[transform.childCount];
+        for(int i =0; i < transform.childCount; i++)
+        {
+            Lyers[i] = transform.GetChild(i);
+        }
+
+        Left = 0;
+        Right = Lyers.Length - 1;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(cameraTrans.position.x < Lyers[Left].transform.position.x + View)
+        {
+            SL();
+        }
+        if(cameraTrans.position.x > Lyers[Right].transform.position.x - View)
+        {
+            SR();
+        }
+    }
+
+    private void SL()
+    {
+        int newrightid = Right;
+        Lyers[newrightid].position = Vector3.right * (Lyers[Left].position.x - backgroundSize);
+        Left = Right;
+        Right--;
+        if (Right < 0)
+        {
+            Right = Lyers.Length - 1;
+        }
+    }
+    private void SR()
+    {
+        int newrightid = Left;
+        Lyers[newrightid].position = Vector3.right * (Lyers[Right].position.x + backgroundSize);
+        Right = Left;
+        Left++;
+        if (Left == Lyers.Length)
+        {
+            Left = 0;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+public class Zapysk : MonoBehaviour
+{
+    public void Zap()
+    {
+        SceneManager.LoadScene("SampleScene");
+    }
+    public void Exit()
+    {
+        Debug.Log("Exit");
+        Application.Quit();
+    }
+    public void MainMenu()
+    {
+        SceneManager.LoadScene("MainMenu");
+    }
+    public void Oby()
+    {
+        SceneManager.LoadScene("Obychenie");
+    }
+}
