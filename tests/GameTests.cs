@@ -19,4 +19,17 @@ public class GameTests
         Play("Exit");
         Assert.True(Application.hasQuit);
     }
+
+    [Fact]
+    public void Pause()
+    {
+        var paused = Play("Zap", "escape");
+        Assert.Contains(" pauseMenu(", paused);
+        Assert.Equal(paused, Game.Step("right 50"));
+        Assert.DoesNotContain(" pauseMenu(", Game.Step("escape"));
+        Assert.Contains(" Player(2.4,0)", Game.Step("right 10"));
+        Assert.StartsWith("MainMenu ", Play("Zap", "escape", "Menu"));
+        Game.Step("Zap");
+        Assert.Contains(" Player(2.4,0)", Game.Step("right 10"));
+    }
 }

@@ -35,6 +35,7 @@ public class Pause : MonoBehaviour
     }
     public void Menu()
     {
+        Resume();
         SceneManager.LoadScene("MainMenu");
     }
 }
