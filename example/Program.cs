@@ -14,7 +14,7 @@ public static class Game
         (Time.timeScale, Pause.GameIsPause) = (1, false);
         SceneManager.scenes = new (string, Action)[] { ("MainMenu", Menu), ("SampleScene", () => Level("Finish")), ("Obychenie", () => Level("Finish")), ("2Scene", () => Level("Finish2")), ("Final", Menu) };
         SceneManager.LoadScene(0);
-        Engine.Frame(0);
+        SceneManager.Load();
     }
 
     public static string Step(string line)

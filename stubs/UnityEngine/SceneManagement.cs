@@ -14,7 +14,7 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene { name = scenes[current].name, buildIndex = current };
         public static void LoadScene(string sceneName) => next = Array.FindIndex(scenes, s => s.name == sceneName);
         public static void LoadScene(int sceneBuildIndex) => next = sceneBuildIndex;
-        internal static void Load()
+        public static void Load()
         {
             (current, next, GUI.text) = (next.Value, null, "");
             Engine.objects.Clear();
