@@ -191,7 +191,7 @@ public static class Engine
 
     static void Send(string method) => Each<MonoBehaviour>().ForEach(s => Send(s, method));
 
-    public static void Frame(float axis, params KeyCode[] keys)
+    public static void Frame(float axis, KeyCode[] keys)
     {
         (Input.axis, Input.keys) = (axis, keys);
         Time.deltaTime = Time.timeScale / 50;
