@@ -64,7 +64,7 @@ public class Transform : Component
         set => local = parent == null ? value : parent.rotation * (value - parent.position); // a half turn undoes itself
     }
     public Vector3 right => rotation * Vector3.right;
-    public Vector3 up => rotation * new Vector3(0, 1, 0);
+    public Vector3 up => new Vector3(0, 1, 0);
     List<Transform> children => Engine.objects.Select(g => g.transform).Where(t => t.parent == this).ToList();
     public int childCount => children.Count;
     public Transform GetChild(int index) => children[index];
@@ -76,7 +76,7 @@ public class MonoBehaviour : Component
     public void Invoke(string methodName, float time) => Engine.invokes.Add((Time.time + time, this, methodName));
 }
 
-public class Camera : Component { public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>(); }
+public class Camera : Component { public static Camera main => GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>(); }
 
 public class Animator : Component
 {
@@ -97,7 +97,7 @@ public enum ForceMode2D { Impulse }
 public class Collider2D : Component
 {
     public bool isTrigger;
-    public Vector2 size = new Vector2(1, 1);
+    public Vector2 size;
     internal bool Holds(Vector3 at, Vector2 extent)
     {
         var d = at - transform.position;
@@ -142,7 +142,7 @@ public struct Vector3
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 }
 
-// Half turns about y only: the scripts turn by 0 or 180 degrees about y.
+// Half turns about y only, the only turns the scripts make.
 public struct Quaternion
 {
     bool turned;
