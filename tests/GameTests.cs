@@ -88,6 +88,7 @@ public class GameTests
         Assert.Contains(" Enemy(14.96,0)", Game.Step("77"));
         Assert.Contains(" Enemy(7.2,0)", Play("Zap", "right 30", "150"));
         Assert.True((bool)GameObject.Find("Enemy").GetComponent<Animator>().parameters["a"]);
+        Assert.Equal(1, GameObject.Find("Enemy").transform.right.x);
         Assert.Contains(" Enemy(14.62,0)", Game.Step("right 60"));
         Assert.Contains(" Enemy(13.02,0)", Game.Step("20"));
     }

@@ -13,6 +13,7 @@ public class patrool : MonoBehaviour
     bool angry = false;
     bool goback = false;
     bool Mooving;
+    float lastX = float.NaN;
     Animator anim;
     public int hp = 2;
 
@@ -98,8 +99,9 @@ public class patrool : MonoBehaviour
 
     void Flip()
     {
-        if (Input.GetAxis("Horizontal") < 0) transform.localRotation = Quaternion.Euler(0, 0, 0);
-        if (Input.GetAxis("Horizontal") > 0) transform.localRotation = Quaternion.Euler(0, 180, 0);
+        if (transform.position.x < lastX) transform.localRotation = Quaternion.Euler(0, 0, 0);
+        if (transform.position.x > lastX) transform.localRotation = Quaternion.Euler(0, 180, 0);
+        lastX = transform.position.x;
     }
     void OnCollisionEnter2D(Collision2D collision)
     {
