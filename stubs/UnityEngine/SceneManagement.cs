@@ -1,4 +1,4 @@
-// Stands in for Unity's scene loading, and for two namespaces the scripts only name.
+// Stands in for Unity's scene loading.
 using System;
 
 namespace UnityEngine.SceneManagement
@@ -23,6 +23,3 @@ namespace UnityEngine.SceneManagement
         }
     }
 }
-
-namespace UnityEngine.UI { class Unused { } }
-namespace Unity.VisualScripting { class Unused { } }

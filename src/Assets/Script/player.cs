@@ -1,8 +1,5 @@
 using UnityEngine;
-using Unity.VisualScripting;
-using JetBrains.Annotations;
 using UnityEngine.SceneManagement;
-using System.Runtime.CompilerServices;
 
 public class player : MonoBehaviour
 {
