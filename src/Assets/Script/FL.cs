@@ -27,11 +27,11 @@ public class FL : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(cameraTrans.position.x < Lyers[Left].transform.position.x + View)
+        if(cameraTrans.position.x < Lyers[Left].position.x + View)
         {
             SL();
         }
-        if(cameraTrans.position.x > Lyers[Right].transform.position.x - View)
+        if(cameraTrans.position.x > Lyers[Right].position.x - View)
         {
             SR();
         }
@@ -39,8 +39,7 @@ public class FL : MonoBehaviour
 
     private void SL()
     {
-        int newrightid = Right;
-        Lyers[newrightid].position = Vector3.right * (Lyers[Left].position.x - backgroundSize);
+        Lyers[Right].position = Vector3.right * (Lyers[Left].position.x - backgroundSize);
         Left = Right;
         Right--;
         if (Right < 0)
@@ -50,8 +49,7 @@ public class FL : MonoBehaviour
     }
     private void SR()
     {
-        int newrightid = Left;
-        Lyers[newrightid].position = Vector3.right * (Lyers[Right].position.x + backgroundSize);
+        Lyers[Left].position = Vector3.right * (Lyers[Right].position.x + backgroundSize);
         Right = Left;
         Left++;
         if (Left == Lyers.Length)

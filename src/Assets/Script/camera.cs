@@ -11,7 +11,7 @@ public class camera : MonoBehaviour
 // Update is called once per frame
 void Update() {
 
-        transform.transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -10);
-        transform.transform.position = new Vector3(Mathf.Clamp(transform.position.x, leftLimit, rightLimit), Mathf.Clamp(transform.position.y, bottonLimit, upLimit), transform.position.z);
+        transform.position = new Vector3(player.transform.position.x, player.transform.position.y, -10);
+        transform.position = new Vector3(Mathf.Clamp(transform.position.x, leftLimit, rightLimit), Mathf.Clamp(transform.position.y, bottonLimit, upLimit), transform.position.z);
     }
 }
