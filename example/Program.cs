@@ -67,7 +67,7 @@ public static class Game
         foreach (var (f, v) in new[] { ("leftLimit", -5), ("rightLimit", 40), ("upLimit", 10) })
             typeof(camera).GetField(f, Engine.All).SetValue(c, (float)v);
         var bg = Put("background", 0);
-        bg.AddComponent<FL>().backgroundSize = 24;
+        bg.AddComponent<LoopingBackground>().backgroundSize = 24;
         for (int i = -1; i < 2; i++) Put("layer" + i, i * 24, parent: bg);
         var menu = Put("pauseMenu", 0);
         menu.SetActive(false);

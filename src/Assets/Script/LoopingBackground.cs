@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class FL : MonoBehaviour
+public class LoopingBackground : MonoBehaviour
 {
 
     public float backgroundSize;
@@ -29,15 +29,15 @@ public class FL : MonoBehaviour
     {
         if(cameraTrans.position.x < Lyers[Left].position.x + View)
         {
-            SL();
+            ScrollLeft();
         }
         if(cameraTrans.position.x > Lyers[Right].position.x - View)
         {
-            SR();
+            ScrollRight();
         }
     }
 
-    private void SL()
+    private void ScrollLeft()
     {
         Lyers[Right].position = Vector3.right * (Lyers[Left].position.x - backgroundSize);
         Left = Right;
@@ -47,7 +47,7 @@ public class FL : MonoBehaviour
             Right = Lyers.Length - 1;
         }
     }
-    private void SR()
+    private void ScrollRight()
     {
         Lyers[Left].position = Vector3.right * (Lyers[Right].position.x + backgroundSize);
         Right = Left;
