@@ -32,7 +32,7 @@ public class player : MonoBehaviour
         {
             anim.SetTrigger("b");
         }
-        if (Input.GetKeyDown(KeyCode.Space)) prij();
+        if (Input.GetKeyDown(KeyCode.Space)) Jump();
         if (Input.GetAxis("Horizontal") == 0) anim.SetInteger("animPlayer", 3);
         else if (!(Input.GetAxis("Horizontal") == 0))
         {
@@ -55,27 +55,27 @@ public class player : MonoBehaviour
         }
     }
 
-    void OnTriggerEnter2D(Collider2D heal)
+    void OnTriggerEnter2D(Collider2D other)
     {
-        if (heal.gameObject.tag == "life" && hp < 3)
+        if (other.gameObject.tag == "life" && hp < 3)
         {
             hp += 1;
-            Destroy(heal.gameObject);
+            Destroy(other.gameObject);
         }
-        if (heal.gameObject.tag == "mana" && mana < 3)
+        if (other.gameObject.tag == "mana" && mana < 3)
         {
             mana += 1;
-            Destroy(heal.gameObject);
+            Destroy(other.gameObject);
         }
-        if (heal.gameObject.tag == "Finish")
+        if (other.gameObject.tag == "Finish")
         {
             SceneManager.LoadScene("2Scene");
         }
-        if (heal.gameObject.tag == "Deth")
+        if (other.gameObject.tag == "Deth")
         {
             Rel();
         }
-        if (heal.gameObject.tag == "Finish2")
+        if (other.gameObject.tag == "Finish2")
         {
             SceneManager.LoadScene("Final");
         }
@@ -89,7 +89,7 @@ public class player : MonoBehaviour
     {
         rb.velocity = new Vector2(Input.GetAxis("Horizontal") * 12, rb.velocity.y);
     }
-    void prij()
+    void Jump()
     {
         if (IsGround)
         {
