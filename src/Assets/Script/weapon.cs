@@ -4,11 +4,11 @@ public class weapon : MonoBehaviour
 {
     public Transform firePoint;
     public Transform bullet;
-    player MAGIA;
+    player owner;
     // Start is called before the first frame update
     void Start()
     {
-        MAGIA = GetComponent<player>();
+        owner = GetComponent<player>();
     }
 
     // Update is called once per frame
@@ -16,10 +16,10 @@ public class weapon : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.E))
         {
-            if (MAGIA.mana > 0)
+            if (owner.mana > 0)
             {
                 Shoot();
-                MAGIA.mana -= 1;
+                owner.mana -= 1;
             }
         }
     }
